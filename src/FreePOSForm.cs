@@ -62,6 +62,7 @@ namespace telleVik {
             }else {
                 Properties.Settings.Default.OLOPath = "";
             }
+            Properties.Settings.Default.Save();
 
             this.Close();
         }

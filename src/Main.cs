@@ -39,9 +39,9 @@ namespace telleVik
         /*********************************/
         /*  MAIN APPLICATION ENDPOINTS   */
         /*********************************/
-        public static string check_status_url = "https://beta.monitor-host.example/desktop/?form=getlastlogin";
-        public static string default_url = "https://beta.monitor-host.example/ordermonitor/";
-        public static string menuImportURL = "https://beta.monitor-host.example/admin/?form=importfreepos";
+        public static string check_status_url = Properties.Settings.Default.ServerUrl + "desktop/?form=getlastlogin";
+        public static string default_url = Properties.Settings.Default.ServerUrl + "ordermonitor/";
+        public static string menuImportURL = Properties.Settings.Default.ServerUrl + "admin/?form=importfreepos";
 
         private static BackgroundWorker notificationWorker = new BackgroundWorker();
 

@@ -84,7 +84,7 @@ namespace telleVik
                     }
                     if (row["FMOD2_FILE"].ToString().Trim() != "")
                     {
-                        System.Data.DataTable choiceTable = Utilities.readDBFFIle(FreePosDBDirectory + @"\setup\FMOD-ITM\" + row["FMOD2_FILE"].ToString().Trim() + ".DBF");
+                        System.Data.DataTable choiceTable = Utilities.readDBFFIle(FreePosDBDirectory + @"\setup\FMOD-DTL\" + row["FMOD2_FILE"].ToString().Trim() + ".DBF");
                         if (choiceTable != null)
                         {
                             str += getItemDTLXMLString(choiceTable, row["FMOD2_FILE"].ToString().Trim());
@@ -92,7 +92,7 @@ namespace telleVik
                     }
                     if (row["FMOD3_FILE"].ToString().Trim() != "")
                     {
-                        System.Data.DataTable choiceTable = Utilities.readDBFFIle(FreePosDBDirectory + @"\setup\FMOD-ITM\" + row["FMOD3_FILE"].ToString().Trim() + ".DBF");
+                        System.Data.DataTable choiceTable = Utilities.readDBFFIle(FreePosDBDirectory + @"\setup\FMOD-DTL\" + row["FMOD3_FILE"].ToString().Trim() + ".DBF");
                         if (choiceTable != null)
                         {
                            str += getItemDTLXMLString(choiceTable, row["FMOD3_FILE"].ToString().Trim());
@@ -458,7 +458,7 @@ namespace telleVik
             Properties.Settings.Default.Username = username.Trim();
             try
             {
-                RijndaelEnhanced re = new RijndaelEnhanced("YOUR_PASSPHRASE_HERE", "INIT_VECTOR_16CH"); //you choose those 2 strings
+                RijndaelEnhanced re = new RijndaelEnhanced(Main.passPhrase, Main.initVector);
                 string encPassword = re.Encrypt(password.Trim());
                
                Properties.Settings.Default.Password =  encPassword;
