@@ -321,9 +321,12 @@ namespace telleVik
                        if(resp== null) return null;
                        System.IO.StreamReader sr = 
                           new System.IO.StreamReader(resp.GetResponseStream());
-                       return sr.ReadToEnd().Trim(); 
+                       string responseText = sr.ReadToEnd().Trim();
+                       resp.Close();
+                       return responseText;
                     } catch(WebException ex) {
                         Main.lastHttpError = ex.Message;
+                        if (ex.Response != null) ex.Response.Close();
                     }
 
                     return null;
