@@ -42,7 +42,7 @@ namespace OrderServer
                 }
                 catch (Exception e)
                 {
-                    context.Response.StatusCode = 500;
+                    context.Response.StatusCode = e is FileNotFoundException ? 404 : 500;
                     answer = e.Message;
                     Console.WriteLine("error: " + e.Message);
                 }
@@ -63,7 +63,7 @@ namespace OrderServer
             {
                 if (request.QueryString["form"] != "importfreepos")
                 {
-                    throw new Exception("not found: " + request.RawUrl);
+                    throw new FileNotFoundException("not found: " + request.RawUrl);
                 }
                 string login = Encoding.ASCII.GetString(Convert.FromBase64String(request.QueryString["lt"]));
                 string[] parts = login.Trim('{', '}').Split(new string[] { "}{" }, StringSplitOptions.None);
@@ -72,6 +72,10 @@ namespace OrderServer
                 return importAccount == null ? "NO_AUTH_PROVIDED" : importPage(parts[0]);
             }
 
+            if (request.Url.AbsolutePath != "/ordermonitor/")
+            {
+                throw new FileNotFoundException("not found: " + request.RawUrl);
+            }
             string body = new StreamReader(request.InputStream, request.ContentEncoding).ReadToEnd();
             NameValueCollection f = HttpUtility.ParseQueryString(body);
             string form = f["form"], username = f["username"], guid = f["clientguid"] ?? "";
@@ -109,6 +113,11 @@ namespace OrderServer
                         if (!deliveredOrders.Contains(order.GetAttribute("id")))
                         {
                             newOrders.Add(order);
+                        }
+                        /* the FreePOS client writes each order to a file and sends no status for it */
+                        if (form == "freepos")
+                        {
+                            deliveredOrders.Add(order.GetAttribute("id"));
                         }
                     }
                     summary = "orders " + string.Join(",", newOrders.ConvertAll(o => o.GetAttribute("id")).ToArray());
