@@ -81,9 +81,15 @@ namespace telleVik.Tests
 
         public void Run(Action action)
         {
+            IAsyncResult call = Main.BeginInvoke(action);
+            if (!call.AsyncWaitHandle.WaitOne(60000))
+            {
+                throw new TimeoutException("The window did not finish within a minute; open: "
+                    + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " \"" + f.Text + "\"")));
+            }
             try
             {
-                Main.Invoke(action);
+                Main.EndInvoke(call);
             }
             catch (TargetInvocationException e)
             {

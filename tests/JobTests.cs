@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -416,6 +417,42 @@ namespace telleVik.Tests
             app.WaitForServer("CLIENT_LOGOUT");
             Assert.True(app.Main.IsDisposed);
             Main.mTimer.Stop();
+        }
+
+        [Fact, Priority(31)]
+        public void A_second_copy_says_so_and_ends_quietly()
+        {
+            using (ProgramCopies copies = new ProgramCopies())
+            {
+                /* Mono names every process mono-sgen: run under the program's name, the copies find each other */
+                string runtime = Path.Combine(copies.home, "telleVik");
+                File.Copy("/proc/self/exe", runtime);
+                Process.Start("chmod", "+x " + runtime).WaitForExit();
+                Process first = copies.StartCopy(runtime);
+                Assert.True(SpinWait.SpinUntil(() => copies.LogCount("New GUID") == 1, 30000));
+                Process second = copies.StartCopy(runtime);
+                ProgramCopies.ClickWindow("OK", 5, 5);
+                Assert.True(second.WaitForExit(20000));
+                Assert.Equal(0, second.ExitCode);
+                Assert.Equal(1, copies.LogCount("Starting Order Monitor"));
+                Assert.False(first.HasExited);
+            }
+        }
+
+        [Fact, Priority(32)]
+        public void Restart_starts_a_new_copy_once_the_exit_is_confirmed()
+        {
+            using (ProgramCopies copies = new ProgramCopies())
+            {
+                Process first = copies.StartCopy("mono");
+                Assert.True(SpinWait.SpinUntil(() => copies.LogCount("Starting Order Monitor") == 1, 30000));
+                ProgramCopies.ClickWindow("fenreNo Order Monitor", 30, 14);
+                ProgramCopies.ClickWindow("fenreNo Order Monitor", 116, 40);
+                ProgramCopies.ClickWindow("Yes", 5, 5);
+                Assert.True(first.WaitForExit(20000));
+                Assert.True(SpinWait.SpinUntil(() => copies.LogCount("Starting Order Monitor") == 2, 30000));
+                Assert.Equal(1, copies.LogCount("Restarting Order Monitor"));
+            }
         }
     }
 }

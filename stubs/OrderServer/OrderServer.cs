@@ -26,6 +26,7 @@ namespace OrderServer
 
         static void Main(string[] args)
         {
+            Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
             OrderServer server = new OrderServer();
             server.dataFile = args[0];
             HttpListener listener = new HttpListener();
