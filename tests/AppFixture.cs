@@ -33,7 +33,7 @@ namespace telleVik.Tests
 
         public AppFixture()
         {
-            string output = AppDomain.CurrentDomain.BaseDirectory;
+            string output = Path.GetDirectoryName(typeof(AppFixture).Assembly.Location);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Folder, "config"));
             Environment.SetEnvironmentVariable("ProgramFiles(x86)", output);
             Directory.CreateDirectory(Folder);

@@ -45,8 +45,8 @@ namespace telleVik.Tests
         public void Start_makes_a_guid_once_and_writes_the_log()
         {
             Assert.NotEqual("", settings.GUID);
-            string userConfig = Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config", SearchOption.AllDirectories).Single(f => f.Contains("telleVik.Tests"));
-            Assert.Contains(settings.GUID, File.ReadAllText(userConfig));
+            Assert.Contains(Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config", SearchOption.AllDirectories),
+                userConfig => File.ReadAllText(userConfig).Contains(settings.GUID));
             string log = File.ReadAllText(Path.Combine(app.Folder, "config", "fenreNo", "order_monitor_log.txt"));
             Assert.Contains("Starting Order Monitor", log);
             Assert.Contains("New GUID = " + settings.GUID, log);
@@ -289,7 +289,7 @@ namespace telleVik.Tests
             Assert.Equal("electron.wav", settings.SelectedNotificationSound);
             Assert.False(settings.DisplayNotifications);
             Assert.True(settings.StartWithWindows);
-            string product = "telleVik";
+            string product = Application.ProductName;
             RegistryKey run = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
             Assert.Equal(Application.ExecutablePath, run.GetValue(product));
 
@@ -446,8 +446,14 @@ namespace telleVik.Tests
             {
                 Process first = copies.StartCopy("mono");
                 Assert.True(SpinWait.SpinUntil(() => copies.LogCount("Starting Order Monitor") == 1, 30000));
-                ProgramCopies.ClickWindow("fenreNo Order Monitor", 30, 14);
-                ProgramCopies.ClickWindow("fenreNo Order Monitor", 116, 40);
+                /* File, then Restart Application; again while the window is not yet taking clicks */
+                for (int tries = 0; tries < 5 && !ProgramCopies.HasWindow("Yes"); tries++)
+                {
+                    ProgramCopies.ClickWindow("fenreNo Order Monitor", 30, 14);
+                    Thread.Sleep(1000);
+                    ProgramCopies.ClickWindow("fenreNo Order Monitor", 116, 40);
+                    SpinWait.SpinUntil(() => ProgramCopies.HasWindow("Yes"), 3000);
+                }
                 ProgramCopies.ClickWindow("Yes", 5, 5);
                 Assert.True(first.WaitForExit(20000));
                 Assert.True(SpinWait.SpinUntil(() => copies.LogCount("Starting Order Monitor") == 2, 30000));

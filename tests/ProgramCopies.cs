@@ -25,7 +25,7 @@ namespace telleVik.Tests
 
         public Process StartCopy(string runtime)
         {
-            string output = AppDomain.CurrentDomain.BaseDirectory;
+            string output = Path.GetDirectoryName(typeof(AppFixture).Assembly.Location);
             ProcessStartInfo start = new ProcessStartInfo(runtime, "\"" + Path.Combine(output, "telleVik.exe") + "\"") { UseShellExecute = false };
             start.EnvironmentVariables["HOME"] = home;
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, "config");
@@ -40,6 +40,11 @@ namespace telleVik.Tests
             string answer = xdotool.StandardOutput.ReadToEnd();
             xdotool.WaitForExit();
             return answer.Trim();
+        }
+
+        public static bool HasWindow(string name)
+        {
+            return Xdotool("search --onlyvisible --name \"^" + name + "$\"") != "";
         }
 
         /// <summary>Waits for a window with that name, and clicks it at x, y.</summary>
