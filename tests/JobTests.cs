@@ -67,6 +67,7 @@ namespace telleVik.Tests
             int before = app.ServerLines().Length;
             app.Run(() =>
             {
+                Control<TextBox>("usernameInput").Text = "demo";
                 Control<TextBox>("passwordInput").Text = "wrong";
                 Control<Button>("loginButton").PerformClick();
             });
@@ -83,6 +84,7 @@ namespace telleVik.Tests
             app.Run(() =>
             {
                 Control<TextBox>("passwordInput").Text = "demo123";
+                Control<CheckBox>("remember_login").Checked = true;
                 Control<Button>("loginButton").PerformClick();
             });
             app.WaitForServer("login demo LOGIN_SUCCESS", before);
