@@ -42,16 +42,21 @@ namespace telleVik.Tests
             return answer.Trim();
         }
 
+        private static string FindWindow(string name)
+        {
+            return Xdotool("search --onlyvisible --name \"^" + name + "$\"");
+        }
+
         public static bool HasWindow(string name)
         {
-            return Xdotool("search --onlyvisible --name \"^" + name + "$\"") != "";
+            return FindWindow(name) != "";
         }
 
         /// <summary>Waits for a window with that name, and clicks it at x, y.</summary>
         public static void ClickWindow(string name, int x, int y)
         {
             string window = "";
-            Assert.True(SpinWait.SpinUntil(() => (window = Xdotool("search --onlyvisible --name \"^" + name + "$\"")) != "", 20000), "no window " + name);
+            Assert.True(SpinWait.SpinUntil(() => (window = FindWindow(name)) != "", 20000), "no window " + name);
             Xdotool("mousemove --window " + window.Split('\n')[0] + " " + x + " " + y + " click 1");
         }
 
