@@ -61,7 +61,7 @@ namespace daReport
                     StringFormat format = new StringFormat();
                     string align = item.GetAttribute("align");
                     format.Alignment = align == "center" ? StringAlignment.Center : align == "right" ? StringAlignment.Far : StringAlignment.Near;
-                    e.Graphics.DrawString(text, font, Brushes.Black, new RectangleF(area.Left, yPos, area.Width, size.Height), format);
+                    e.Graphics.DrawString(text, font, Brushes.Black, new RectangleF(area.Left, yPos, area.Width, area.Height), format);
                     yPos += size.Height;
                 }
             }
