@@ -462,5 +462,17 @@ namespace telleVik.Tests
                 Assert.Equal(1, copies.LogCount("Restarting Order Monitor"));
             }
         }
+
+        [Fact, Priority(33)]
+        public void Settings_left_at_their_defaults_are_saved_with_their_values_at_the_first_start()
+        {
+            using (ProgramCopies copies = new ProgramCopies())
+            {
+                copies.StartCopy("mono");
+                Assert.True(SpinWait.SpinUntil(() => copies.LogCount("New GUID") == 1, 30000));
+                string userConfig = Directory.GetFiles(copies.home, "user.config", SearchOption.AllDirectories).Single();
+                Assert.Contains("<value>belln.wav</value>", File.ReadAllText(userConfig));
+            }
+        }
     }
 }
