@@ -34,7 +34,13 @@ namespace daReport
         {
             base.OnPrintPage(e);
             XmlNodeList items = report.SelectNodes("/report/*");
-            Rectangle area = e.MarginBounds;
+            RectangleF area = e.MarginBounds;
+            if (!PrintController.IsPreview)
+            {
+                /* on paper in points, the unit that Mono's printer graphics draw text in whatever the page unit */
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                area = new RectangleF(area.X * 0.72f, area.Y * 0.72f, area.Width * 0.72f, area.Height * 0.72f);
+            }
             float yPos = area.Top;
             for (; nextItem < items.Count; nextItem++)
             {
@@ -52,7 +58,7 @@ namespace daReport
                 }
                 using (Font font = new Font(FontFamily.GenericSansSerif, 10, item.GetAttribute("bold") == "true" ? FontStyle.Bold : FontStyle.Regular))
                 {
-                    SizeF size = e.Graphics.MeasureString(text, font, area.Width);
+                    SizeF size = e.Graphics.MeasureString(text, font, (int)area.Width);
                     if (yPos + size.Height > area.Bottom && yPos > area.Top)
                     {
                         e.HasMorePages = true;
