@@ -1,7 +1,7 @@
 // Stand-in for the online-ordering server that the Order Monitor talks to, which cannot be had
 // here. Usage: OrderServer.exe DATAFILE PORT. It serves http://127.0.0.1:PORT/ from the accounts,
 // locations and orders in DATAFILE, read again on every request, and keeps in memory each
-// client's chosen locations, the orders delivered and acknowledged, status events and menus.
+// client's chosen locations, the orders delivered and acknowledged, and the uploaded menus.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -21,7 +21,6 @@ namespace OrderServer
         private Dictionary<string, List<string>> chosenLocations = new Dictionary<string, List<string>>();
         private HashSet<string> deliveredOrders = new HashSet<string>();
         private HashSet<string> acknowledgedOrders = new HashSet<string>();
-        private List<string> statusEvents = new List<string>();
         private Dictionary<string, string> uploadedMenus = new Dictionary<string, string>();
 
         static void Main(string[] args)
@@ -124,7 +123,6 @@ namespace OrderServer
                     summary = "orders " + string.Join(",", newOrders.ConvertAll(o => o.GetAttribute("id")).ToArray());
                     return orderMonitorDocument(interfacePage(ordersOf(account, chosenLocations[guid])), newOrders, form == "freepos");
                 case "updatestatus":
-                    statusEvents.Add(guid + " " + f["event"]);
                     if (f["oid"] != null && f["status"] == "1")
                     {
                         deliveredOrders.Add(f["oid"]);
