@@ -640,7 +640,7 @@ namespace telleVik
         {
             if (oid > 0)
             {
-                string postData = "form=getorderxml&version=" + this.GetMonitorVersion() + "&oid=" + oid + "&clientguid=" + Properties.Settings.Default.GUID + "&username=" + Main.sessionUsername + "&password=" + Main.sessionPassword;
+                string postData = "form=getorderxml&version=" + this.GetMonitorVersion() + "&oid=" + oid + "&clientguid=" + Properties.Settings.Default.GUID + "&username=" + System.Web.HttpUtility.UrlEncode(Main.sessionUsername) + "&password=" + System.Web.HttpUtility.UrlEncode(Main.sessionPassword);
                 string response = Utilities.doHttpPost(Main.default_url, postData);
 
                 OrderXmlHelper myOrderXmlHelper = new OrderXmlHelper();
@@ -719,7 +719,7 @@ namespace telleVik
                         Utilities.LogMessageToFile("OLO original filename = " + fileName);
                     }
                     string fileContents = orderStr;
-                    if (fileName.Length > 0)
+                    if (fileName != null && fileName.Length > 0)
                     {
                         int i = 1;
                         while (pos_file_names.Contains(newFilename))
@@ -737,9 +737,10 @@ namespace telleVik
                             string oloFile = Properties.Settings.Default.OLOPath + "\\" + fileName + ".olo";
                             if (isPathInsideFolder(oloFile, Properties.Settings.Default.OLOPath))
                             {
-                                TextWriter tw = new StreamWriter(oloFile);
-                                tw.Write(fileContents);
-                                tw.Close();
+                                using (TextWriter tw = new StreamWriter(oloFile))
+                                {
+                                    tw.Write(fileContents);
+                                }
                             }
                             else if (isDebug)
                             {
@@ -802,7 +803,7 @@ namespace telleVik
                     }
                     if (oStr.Length > 0)
                     {
-                        String postData = "form=select_locations&clientguid=" + Properties.Settings.Default.GUID + "&username=" + sessionUsername + "&password=" + sessionPassword + "&submitform=true&&locations=" + oStr;
+                        String postData = "form=select_locations&clientguid=" + Properties.Settings.Default.GUID + "&username=" + System.Web.HttpUtility.UrlEncode(sessionUsername) + "&password=" + System.Web.HttpUtility.UrlEncode(sessionPassword) + "&submitform=true&&locations=" + oStr;
                         String httppost = Utilities.doHttpPost(Main.default_url, postData);
 
                         browser.DocumentText = httppost;
@@ -861,6 +862,10 @@ namespace telleVik
                     rep.PrinterSettings.PrinterName = Properties.Settings.Default.DefaultPrinter2;
                     rep.Print();
                 }
+                else if (Properties.Settings.Default.DefaultPrinter == null || Properties.Settings.Default.DefaultPrinter == "")
+                {
+                    return 2;
+                }
             }
             return 0;
         }
@@ -890,7 +895,7 @@ namespace telleVik
             }
             else
             {
-                int result = 0;
+                int result = 2;
                 if (Properties.Settings.Default.DefaultPrinter != null && Properties.Settings.Default.DefaultPrinter != "")
                 {
                     myPrintHelper.printDocument.PrinterSettings.PrinterName = Properties.Settings.Default.DefaultPrinter;
@@ -1029,13 +1034,13 @@ namespace telleVik
         /* API Serverside Manipulations */
         private void updatePrintJobStatus(int oid, bool isSuccess)
         {
-            string postData = "form=updatestatus&status="+(isSuccess ? "1" : "0")+"&oid=" + oid + "&event=ORDER_SENT_TO_PRINTER&clientguid=" + Properties.Settings.Default.GUID + "&username=" + Main.sessionUsername + "&password=" + Main.sessionPassword;
+            string postData = "form=updatestatus&status="+(isSuccess ? "1" : "0")+"&oid=" + oid + "&event=ORDER_SENT_TO_PRINTER&clientguid=" + Properties.Settings.Default.GUID + "&username=" + System.Web.HttpUtility.UrlEncode(Main.sessionUsername) + "&password=" + System.Web.HttpUtility.UrlEncode(Main.sessionPassword);
             String httppost = Utilities.doHttpPost(Main.default_url, postData);
         }
 
         public void acknowledgeOrder(int soid)
         {
-            String postData = "form=acknowledgeorder&soid=" + soid + "&event=ACKNOWLEDGE_ORDER&clientguid=" + Properties.Settings.Default.GUID + "&username=" + Main.sessionUsername + "&password=" + Main.sessionPassword;
+            String postData = "form=acknowledgeorder&soid=" + soid + "&event=ACKNOWLEDGE_ORDER&clientguid=" + Properties.Settings.Default.GUID + "&username=" + System.Web.HttpUtility.UrlEncode(Main.sessionUsername) + "&password=" + System.Web.HttpUtility.UrlEncode(Main.sessionPassword);
             String httppost = Utilities.doHttpPost(Main.default_url, postData);
             
             if (httppost != null)
@@ -1052,10 +1057,10 @@ namespace telleVik
             string postData = null;
             if (isFreePOSClient)
             {
-                postData = "form=freepos&version=" + this.GetMonitorVersion() + "&clientguid=" + Properties.Settings.Default.GUID + "&username=" + Main.sessionUsername + "&password=" + Main.sessionPassword;
+                postData = "form=freepos&version=" + this.GetMonitorVersion() + "&clientguid=" + Properties.Settings.Default.GUID + "&username=" + System.Web.HttpUtility.UrlEncode(Main.sessionUsername) + "&password=" + System.Web.HttpUtility.UrlEncode(Main.sessionPassword);
             } else
             {
-                postData = "form=orderlist&version=" + this.GetMonitorVersion() + "&clientguid=" + Properties.Settings.Default.GUID + "&username=" + Main.sessionUsername + "&password=" + Main.sessionPassword;
+                postData = "form=orderlist&version=" + this.GetMonitorVersion() + "&clientguid=" + Properties.Settings.Default.GUID + "&username=" + System.Web.HttpUtility.UrlEncode(Main.sessionUsername) + "&password=" + System.Web.HttpUtility.UrlEncode(Main.sessionPassword);
             }
 
             String httppost = Utilities.doHttpPost(Main.default_url, postData);
@@ -1179,13 +1184,13 @@ namespace telleVik
 
         private void updateClientStatus(string ev)
         {
-            string postData = "form=updatestatus&event=" + ev + "&clientguid=" + Properties.Settings.Default.GUID + "&username=" + Main.sessionUsername + "&password=" + Main.sessionPassword;
+            string postData = "form=updatestatus&event=" + ev + "&clientguid=" + Properties.Settings.Default.GUID + "&username=" + System.Web.HttpUtility.UrlEncode(Main.sessionUsername) + "&password=" + System.Web.HttpUtility.UrlEncode(Main.sessionPassword);
             String httppost = Utilities.doHttpPost(Main.default_url, postData);
         }
 
         private void configureLocationsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            String postData = "form=select_locations&clientguid=" + Properties.Settings.Default.GUID + "&username=" + Main.sessionUsername + "&password=" + Main.sessionPassword;
+            String postData = "form=select_locations&clientguid=" + Properties.Settings.Default.GUID + "&username=" + System.Web.HttpUtility.UrlEncode(Main.sessionUsername) + "&password=" + System.Web.HttpUtility.UrlEncode(Main.sessionPassword);
             String httppost = Utilities.doHttpPost(Main.default_url, postData);
             if (lastHttpError != null)
             {
@@ -1240,7 +1245,7 @@ namespace telleVik
             loginButton.Enabled = false;
             panel1.Refresh();
 
-            String postData = "submitclientlogin=true&form=login&clientguid=" + Properties.Settings.Default.GUID + "&username=" + usernameInput.Text + "&password=" + passwordInput.Text;
+            String postData = "submitclientlogin=true&form=login&clientguid=" + Properties.Settings.Default.GUID + "&username=" + System.Web.HttpUtility.UrlEncode(usernameInput.Text) + "&password=" + System.Web.HttpUtility.UrlEncode(passwordInput.Text);
 
             String httppost = Utilities.doHttpPost(Main.default_url, postData);
             if (httppost != null && httppost.Contains("LOGIN_SUCCESS"))
@@ -1293,8 +1298,8 @@ namespace telleVik
                 string fileStr = Utilities.readFreePOSMenu();
                 if (fileStr != null)
                 {
-                    string postData = "&form=postfreeposmenu&menu=" + System.Web.HttpUtility.UrlEncode(fileStr) + "&clientguid=" + Properties.Settings.Default.GUID + "&username=" + Main.sessionUsername + "&password=" + Main.sessionPassword;
-                    String httppost = Utilities.doHttpPost(Main.default_url, postData);
+                    string postData = "&form=postfreeposmenu&menu=" + System.Web.HttpUtility.UrlEncode(fileStr) + "&clientguid=" + Properties.Settings.Default.GUID + "&username=" + System.Web.HttpUtility.UrlEncode(Main.sessionUsername) + "&password=" + System.Web.HttpUtility.UrlEncode(Main.sessionPassword);
+                    String httppost = Utilities.doHttpPost(Main.default_url, postData) ?? Utilities.getPrettyHttpErrorMessage(Main.lastHttpError);
                     if (httppost.Contains("NO_AUTH_PROVIDED"))
                     {
                         MessageBox.Show("You must login to your order monitor account before using this tool.");
@@ -1307,7 +1312,7 @@ namespace telleVik
                     }
                     
                     /** redirect to page **/
-                    System.Diagnostics.Process.Start(Main.menuImportURL + "&lt=" + Utilities.base64Encode("{" + Main.sessionUsername + "}{" + Main.sessionPassword + "}"));
+                    System.Diagnostics.Process.Start(Main.menuImportURL + "&lt=" + System.Web.HttpUtility.UrlEncode(Utilities.base64Encode("{" + Main.sessionUsername + "}{" + Main.sessionPassword + "}")));
                     return;
                 } else
                 {

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -21,7 +20,6 @@ namespace telleVik.Tests
     {
         private AppFixture app;
         private Properties.Settings settings = Properties.Settings.Default;
-        private string expectedPrintStatus = PrinterSettings.InstalledPrinters.Count > 0 ? "status=1" : "status=0";
 
         public JobTests(AppFixture app)
         {
@@ -81,8 +79,23 @@ namespace telleVik.Tests
         public void Login_starts_the_poll_and_remembers_the_login()
         {
             int before = app.ServerLines().Length;
+            File.WriteAllText(app.DataFile, File.ReadAllText(app.DataFile).Replace("</orderserver>", "<account username=\"ann&amp;co\" password=\"p+q=r&amp;s\" /></orderserver>"));
             app.Run(() =>
             {
+                Control<TextBox>("usernameInput").Text = "ann&co";
+                Control<TextBox>("passwordInput").Text = "p+q=r&s";
+                Control<Button>("loginButton").PerformClick();
+            });
+            app.WaitForServer("login ann&co LOGIN_SUCCESS", before);
+            app.WaitForServer("orderlist ann&co select locations", before);
+
+            before = app.ServerLines().Length;
+            app.Run(() =>
+            {
+                Main.mTimer.Stop();
+                Control<Panel>("panel1").Visible = true;
+                Control<Button>("loginButton").Enabled = true;
+                Control<TextBox>("usernameInput").Text = "demo";
                 Control<TextBox>("passwordInput").Text = "demo123";
                 Control<CheckBox>("remember_login").Checked = true;
                 Control<Button>("loginButton").PerformClick();
@@ -172,11 +185,9 @@ namespace telleVik.Tests
             settings.PrintHtml = false;
             app.AddOrder(21, "2", "Eve Fox");
             int before = ReloadOrderList();
-            app.WaitForServer("ORDER_SENT_TO_PRINTER oid=21 " + expectedPrintStatus, before);
-            if (expectedPrintStatus == "status=0")
-            {
-                app.WaitForServer("updatestatus demo OL_TXT_P_ERR", before);
-            }
+            /* no printer is chosen in the preferences, so nothing is printed */
+            app.WaitForServer("ORDER_SENT_TO_PRINTER oid=21 status=0", before);
+            app.WaitForServer("updatestatus demo OL_TXT_P_ERR", before);
         }
 
         [Fact, Priority(9)]
@@ -187,11 +198,8 @@ namespace telleVik.Tests
             {
                 app.AddOrder(22, "2", "Flo Gray");
                 int before = ReloadOrderList();
-                app.WaitForServer("ORDER_SENT_TO_PRINTER oid=22 " + expectedPrintStatus, before);
-                if (expectedPrintStatus == "status=0")
-                {
-                    app.WaitForServer("updatestatus demo OL_XML_P_ERR", before);
-                }
+                app.WaitForServer("ORDER_SENT_TO_PRINTER oid=22 status=0", before);
+                app.WaitForServer("updatestatus demo OL_XML_P_ERR", before);
             }
             finally
             {
@@ -374,6 +382,29 @@ namespace telleVik.Tests
             app.Boxes.Clear();
             int before = app.ServerLines().Length;
             app.Run(() => Control<ToolStripMenuItem>("importFreePOSMenuToolStripMenuItem").Enabled = true);
+            ImportFreePOSMenu();
+            app.WaitForServer("postfreeposmenu demo REQUEST_RECEIVED", before);
+            Assert.StartsWith("Your menu has been uploaded", app.Boxes.Last());
+            string page = new System.Net.WebClient().DownloadString(Main.menuImportURL + "&lt=" + Utilities.base64Encode("{demo}{demo123}"));
+            Assert.Contains("Pizza", page);
+            Assert.Contains("Margherita", page);
+
+            string url = Main.default_url;
+            Main.default_url = url.Replace("ordermonitor/", "missing/");
+            try
+            {
+                ImportFreePOSMenu();
+            }
+            finally
+            {
+                Main.default_url = url;
+                app.Answer = "No";
+            }
+            Assert.Equal("The server could not locate the content you have requested.", app.Boxes.Last());
+        }
+
+        private void ImportFreePOSMenu()
+        {
             try
             {
                 app.Click("importFreePOSMenuToolStripMenuItem");
@@ -382,12 +413,6 @@ namespace telleVik.Tests
             {
                 /* Mono here cannot hand a web address to a browser */
             }
-            app.Answer = "No";
-            app.WaitForServer("postfreeposmenu demo REQUEST_RECEIVED", before);
-            Assert.StartsWith("Your menu has been uploaded", app.Boxes.Last());
-            string page = new System.Net.WebClient().DownloadString(Main.menuImportURL + "&lt=" + Utilities.base64Encode("{demo}{demo123}"));
-            Assert.Contains("Pizza", page);
-            Assert.Contains("Margherita", page);
         }
 
         [Fact, Priority(20)]
