@@ -80,6 +80,10 @@ namespace telleVik {
             // nothing is sent to the printer.
             try{
 
+                // A second printer prints through this same document: one handler, this string's lines.
+                printDocument.PrintPage -= new PrintPageEventHandler(this.pd_PrintPage);
+                lines = new ArrayList();
+
                 if (printStr.Contains("<lines>")) {
 
                     OrderXmlHelper helper = new OrderXmlHelper();
@@ -194,7 +198,7 @@ namespace telleVik {
 
 
 
-                if (isXmlLineFormat) {
+                if (lines.Count > 0) {
 
                     SizeF sizeOfNextString;
 
@@ -211,8 +215,9 @@ namespace telleVik {
 
 
                             // Each line is "kind|text" (2 parts), "kind|text|price" (3 parts), or
-                            // a single token such as DIVIDER_LINE. parts[0] picks the style.
-                            string[] parts = line.Split('|');
+                            // a single token such as DIVIDER_LINE. parts[0] picks the style. A line
+                            // of plain text is printed whole, as a "text" line.
+                            string[] parts = isXmlLineFormat ? line.Split('|') : new string[] { "text", line };
 
                             if (parts.Length == 2) {
 
@@ -237,7 +242,7 @@ namespace telleVik {
                                 
 
                                 if(parts[0] == "DIVIDER_LINE"){
-                                    ev.Graphics.DrawLine(new Pen(Color.Black, 1), new Point((int)leftMarginPos, (int)yPos+2), new Point((int)rightBorder, (int)yPos+2));
+                                    ev.Graphics.DrawLine(Pens.Black, new Point((int)leftMarginPos, (int)yPos+2), new Point((int)rightBorder, (int)yPos+2));
                                     // A divider always advances 7, whatever height was measured
                                     // for its token.
                                     sizeOfNextString.Height = 7;

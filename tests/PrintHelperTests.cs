@@ -23,10 +23,13 @@ namespace telleVik.Tests
         }
 
         /// <summary>Prints the receipt onto bitmaps of the given page height; returns the pages.</summary>
-        private static Bitmap[] Print(string receipt, int pageHeight)
+        private static Bitmap[] Print(string receipt, int pageHeight, int printers = 1)
         {
             PrintHelper helper = new PrintHelper();
-            Assert.Equal(0, helper.PrintString(receipt, false));
+            for (int i = 0; i < printers; i++)
+            {
+                Assert.Equal(0, helper.PrintString(receipt, false));
+            }
             MethodInfo onPrintPage = typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
             System.Collections.Generic.List<Bitmap> pages = new System.Collections.Generic.List<Bitmap>();
             PrintPageEventArgs page;
@@ -67,6 +70,15 @@ namespace telleVik.Tests
         }
 
         [Fact]
+        public void Plain_text_is_printed_line_by_line()
+        {
+            string receipt = "1 Soup | no bread\r\n  Extra cheese\r\n1 Tea\r\n1 Cake";
+            Bitmap[] pages = Print(receipt, 40);
+            Assert.NotEqual(-1, RightmostInk(pages[0]));
+            Assert.Equal(pages.Length, Print(receipt, 40, 2).Length);
+        }
+
+        [Fact]
         public void A_receipt_longer_than_a_page_goes_on_to_the_next_page()
         {
             string receipt = "<lines>";
@@ -77,6 +89,8 @@ namespace telleVik.Tests
             Bitmap[] pages = Print(receipt + "</lines>", 100);
             Assert.InRange(pages.Length, 3, 19);
             Assert.NotEqual(-1, RightmostInk(pages[pages.Length - 1]));
+            /* the second printer prints the same pages again */
+            Assert.Equal(pages.Length, Print(receipt + "</lines>", 100, 2).Length);
         }
 
         [Fact]
