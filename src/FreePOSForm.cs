@@ -87,6 +87,7 @@ namespace telleVik {
             FolderBrowserDialog getFreeposPath = new FolderBrowserDialog();
             getFreeposPath.SelectedPath = initial_path;
             file_path.Text = getFreeposPath.ShowDialog() == DialogResult.OK ? getFreeposPath.SelectedPath : file_path.Text;
+            getFreeposPath.Dispose();
         }
 
         /// <summary>
@@ -108,6 +109,7 @@ namespace telleVik {
             FolderBrowserDialog getOLOPath = new FolderBrowserDialog();
             getOLOPath.SelectedPath = initial_path;
             olo_path.Text = getOLOPath.ShowDialog() == DialogResult.OK ? getOLOPath.SelectedPath : olo_path.Text;
+            getOLOPath.Dispose();
         }
     }
 }

@@ -12,11 +12,18 @@ namespace telleVik
 
             foreach (ManagementObject mo in moc)
             {
+                // a job's Name is "printer name, job id"
+                if (!mo["Name"].ToString().StartsWith(printerName + ","))
+                {
+                    continue;
+                }
                 foreach (PropertyData pd in mo.Properties)
                 {
                     MessageBox.Show(pd.Name + ": " + pd.Value);
                 }
             }
+            moc.Dispose();
+            mos.Dispose();
         
         }
     }

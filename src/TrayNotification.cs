@@ -50,8 +50,8 @@ namespace telleVik
             // Place the window at the bottom right of the primary screen
             Rectangle workingRectangle = Screen.PrimaryScreen.WorkingArea;
 
-           int leftOfMonitor = workingRectangle.Width;
-           int topOfMonitor = Screen.PrimaryScreen.WorkingArea.Height;
+           int leftOfMonitor = workingRectangle.Right;
+           int topOfMonitor = Screen.PrimaryScreen.WorkingArea.Bottom;
 
            this.Left = leftOfMonitor - this.Width;
            this.Top = topOfMonitor - this.Height;

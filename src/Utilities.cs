@@ -22,9 +22,10 @@ namespace telleVik
         /// <returns></returns>
         public static System.Data.DataTable readDBFFIle(string filename)
         {
+            System.Data.OleDb.OleDbConnection theConnection = null;
             try
             {
-                System.Data.OleDb.OleDbConnection theConnection =
+                theConnection =
                     new System.Data.OleDb.OleDbConnection("Provider=VFPOLEDB.1;Data Source=" + filename + ";Mode=ReadWrite;");
                 theConnection.Open();
                 System.Data.OleDb.OleDbCommand theCommand = theConnection.CreateCommand();
@@ -48,6 +49,10 @@ namespace telleVik
                     }
                 }
                 
+            }
+            finally
+            {
+                if (theConnection != null) theConnection.Close();
             }
             return null;
         }
@@ -275,13 +280,14 @@ namespace telleVik
                     
                 } while (x > 0);
 
-
+                myResponse.Close();
 
 
                 return sBuilder.ToString();
             }
             catch (Exception e)
             {
+                if (e is WebException && ((WebException)e).Response != null) ((WebException)e).Response.Close();
                 LogMessageToFile(e.Message);
                 return String.Empty;
             }
