@@ -32,7 +32,6 @@ namespace telleVik
                 theCommand.CommandText = "SELECT * FROM " + filename;
                 System.Data.DataTable theDataTable = new System.Data.DataTable();
                 theDataTable.Load(theCommand.ExecuteReader());
-                theConnection.Close();
                 return theDataTable;
 
 
