@@ -63,8 +63,8 @@ namespace telleVik {
             this.olo_path.Name = "olo_path";
             this.olo_path.Size = new System.Drawing.Size(180, 20);
             this.olo_path.TabIndex = 5;
-            this.olo_path.Click += new System.EventHandler(this.olo_path_TextChanged);
-            this.olo_path.Enter += new System.EventHandler(this.olo_path_TextChanged);
+            this.olo_path.Click += new System.EventHandler(this.olo_path_Click);
+            this.olo_path.Enter += new System.EventHandler(this.olo_path_Click);
             // 
             // label2
             // 

@@ -91,10 +91,9 @@ namespace telleVik {
         }
 
         /// <summary>
-        /// Runs on Click and Enter of olo_path, not on text changes. It behaves like
-        /// file_path_Click but for the OLO setting.
+        /// Behaves like file_path_Click, but for the OLO setting.
         /// </summary>
-        private void olo_path_TextChanged(object sender, EventArgs e) {
+        private void olo_path_Click(object sender, EventArgs e) {
             String initial_path = "";
             if (Properties.Settings.Default.OLOPath != "") {
                 initial_path = Properties.Settings.Default.OLOPath;
