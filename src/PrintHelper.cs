@@ -59,7 +59,7 @@ namespace telleVik {
 
                 fontName = Properties.Settings.Default.SelectedFont;
 
-            printFont = new Font(fontName, (float)fontSize);
+            printFont = new Font(fontName, fontSize);
 
             printDocument = new PrintDocument();
 
@@ -91,7 +91,7 @@ namespace telleVik {
                     helper.setXMLFromString(printStr);
 
                     // Only a parsed document with at least one line switches to the layout format.
-                    if (helper.IsXmlOK == true && helper.lines.Count > 0) {
+                    if (helper.IsXmlOK && helper.lines.Count > 0) {
 
                         isXmlLineFormat = true;
 
@@ -176,7 +176,7 @@ namespace telleVik {
                 
 
                 // The measured width of this sample price sets the width of the price column.
-                string e = "$000.00";
+                string samplePrice = "$000.00";
 
                 float rightBorder = ev.MarginBounds.Width;
 
@@ -190,11 +190,11 @@ namespace telleVik {
 
                 }
 
-                SizeF eSize = ev.Graphics.MeasureString(e, printFont);
+                SizeF samplePriceSize = ev.Graphics.MeasureString(samplePrice, printFont);
 
                 // Left edge of the price column, where text on priced lines wraps. E.g. a border
                 // of 216 and a sample 50 wide give 166.
-                float secondLineLeft = (float)(rightBorder - eSize.Width);
+                float secondLineLeft = rightBorder - samplePriceSize.Width;
 
 
 
@@ -284,7 +284,7 @@ namespace telleVik {
                                         // The price box is bottom-aligned with the wrapped text,
                                         // so on a multi-line item the price sits beside the last
                                         // line, right-aligned to the border.
-                                        RectangleF costRect = new RectangleF((float)rightBorder - ((float)eSize.Width), yPos + sizeOfNextString.Height - (float)eSize.Height, (float)eSize.Width, (float)eSize.Height);
+                                        RectangleF costRect = new RectangleF(rightBorder - samplePriceSize.Width, yPos + sizeOfNextString.Height - samplePriceSize.Height, samplePriceSize.Width, samplePriceSize.Height);
                                         StringFormat far = new StringFormat(StringFormat.GenericTypographic);
                                         far.Alignment = StringAlignment.Far;
                                         ev.Graphics.DrawString(parts[2], printFont, Brushes.Black, costRect, far);
@@ -321,7 +321,7 @@ namespace telleVik {
 
                         }else {
 
-                            secondPageLines.Add((string)line);
+                            secondPageLines.Add(line);
 
                         }
 
