@@ -560,7 +560,7 @@ namespace telleVik
                         unencryptedPassword = rijndael.Decrypt(Properties.Settings.Default.Password);
                         usernameInput.Text = Properties.Settings.Default.Username;
                         passwordInput.Text = unencryptedPassword;
-                        remember_login.Checked = unencryptedPassword.Length > 0 ? true : false;
+                        remember_login.Checked = unencryptedPassword.Length > 0;
                         if (unencryptedPassword.Length > 0 && Properties.Settings.Default.StartWithWindows == true)
                         {
                             loginButton_Click(null, null);
@@ -682,7 +682,7 @@ namespace telleVik
 
         public string GetMonitorVersion()
         {
-            return Application.ProductVersion.ToString();
+            return Application.ProductVersion;
         }
 
         public int printToFreePOS(string orderStr, string fileName)
@@ -1035,7 +1035,7 @@ namespace telleVik
         private void updatePrintJobStatus(int oid, bool isSuccess)
         {
             string postData = "form=updatestatus&status="+(isSuccess ? "1" : "0")+"&oid=" + oid + "&event=ORDER_SENT_TO_PRINTER&clientguid=" + Properties.Settings.Default.GUID + "&username=" + System.Web.HttpUtility.UrlEncode(Main.sessionUsername) + "&password=" + System.Web.HttpUtility.UrlEncode(Main.sessionPassword);
-            String httppost = Utilities.doHttpPost(Main.default_url, postData);
+            Utilities.doHttpPost(Main.default_url, postData);
         }
 
         public void acknowledgeOrder(int soid)
@@ -1106,7 +1106,7 @@ namespace telleVik
                                         this.showNotification(cOrder.Soid.ToString(), this);
                                         if (isFreePOSClient)
                                         {
-                                            printToFreePOS(cOrder.OrderText.ToString(), cOrder.FileName);
+                                            printToFreePOS(cOrder.OrderText, cOrder.FileName);
                                         }
                                         else if (printHTMLOrder(cOrder.OrderText) == 0)
                                         {
@@ -1185,7 +1185,7 @@ namespace telleVik
         private void updateClientStatus(string ev)
         {
             string postData = "form=updatestatus&event=" + ev + "&clientguid=" + Properties.Settings.Default.GUID + "&username=" + System.Web.HttpUtility.UrlEncode(Main.sessionUsername) + "&password=" + System.Web.HttpUtility.UrlEncode(Main.sessionPassword);
-            String httppost = Utilities.doHttpPost(Main.default_url, postData);
+            Utilities.doHttpPost(Main.default_url, postData);
         }
 
         private void configureLocationsToolStripMenuItem_Click(object sender, EventArgs e)

@@ -51,7 +51,7 @@ namespace telleVik
             Rectangle workingRectangle = Screen.PrimaryScreen.WorkingArea;
 
            int leftOfMonitor = workingRectangle.Right;
-           int topOfMonitor = Screen.PrimaryScreen.WorkingArea.Bottom;
+           int topOfMonitor = workingRectangle.Bottom;
 
            this.Left = leftOfMonitor - this.Width;
            this.Top = topOfMonitor - this.Height;
@@ -60,14 +60,13 @@ namespace telleVik
 
            if (Main.isGenericClient)
            {
-               pictureBox1.Image = (System.Drawing.Image)Properties.Resources.generic_large;
+               pictureBox1.Image = Properties.Resources.generic_large;
                pictureBox1.Left = 10;
            }
 
             timer1.Enabled = true;
 
-            string x = clickAction;
-            linkLabel1.Links.Add(0,x.Length,x);
+            linkLabel1.Links.Add(0, clickAction.Length, clickAction);
         
         
         

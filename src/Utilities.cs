@@ -266,15 +266,13 @@ namespace telleVik
                 HttpWebResponse myResponse = (HttpWebResponse)myRequest.GetResponse();
 
                 Stream myResponseStream = myResponse.GetResponseStream();
-                string b = null;
                 int x = 0;
                 do
                 { 
                     x = myResponseStream.Read(byteBuffer, 0, byteBuffer.Length);
                     if (x != 0)
                     {
-                        b = System.Text.Encoding.ASCII.GetString(byteBuffer, 0, x);
-                        sBuilder.Append(b);
+                        sBuilder.Append(System.Text.Encoding.ASCII.GetString(byteBuffer, 0, x));
                     }
                     
                 } while (x > 0);
@@ -427,8 +425,7 @@ namespace telleVik
                 int charCount = utf8Decode.GetCharCount(todecode_byte, 0, todecode_byte.Length);
                 char[] decoded_char = new char[charCount];
                 utf8Decode.GetChars(todecode_byte, 0, todecode_byte.Length, decoded_char, 0);
-                string result = new String(decoded_char);
-                return result;
+                return new String(decoded_char);
             }
             catch (Exception e)
             {
@@ -443,8 +440,7 @@ namespace telleVik
             try
             {
                 byte[] encData_byte = System.Text.Encoding.ASCII.GetBytes(data);
-                string encodedData = Convert.ToBase64String(encData_byte);
-                return encodedData;
+                return Convert.ToBase64String(encData_byte);
             }
             catch (Exception e)
             {
